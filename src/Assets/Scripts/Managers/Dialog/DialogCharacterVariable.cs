@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+[CreateAssetMenu(menuName = "Scriptables/Data/DialogCharacterVariable")]
+public class DialogCharacterVariable : ScriptableObject
+{
+    public DialogCharacter dialogCharacter;
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+
+[CreateAssetMenuAttribute(menuName = "Scriptables/Data/DialogDataList")]
+public class DialogDataList : ScriptableObject
+{
+    public List<DialogData> dialogDataList = new List<DialogData>();
+}

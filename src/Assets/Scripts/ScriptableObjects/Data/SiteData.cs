@@ -1,0 +1,12 @@
+using UnityEngine;
+using VerticalSys;
+
+[CreateAssetMenu(menuName = "Scriptables/Data/SiteData")]
+public class SiteData : ScriptableObject
+{
+    public string siteName;
+    public string siteTabName;
+    public string siteUrl;
+    public MenuFlow.MenuTree siteTree;
+    public ContentParams contentParams;
+}

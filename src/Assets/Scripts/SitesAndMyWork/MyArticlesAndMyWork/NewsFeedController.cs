@@ -1,0 +1,30 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using QuariBex;
+
+public class NewsFeedController : MonoBehaviour
+{
+	public TextMeshProUGUI urlText;
+
+	public SubjectData currentSubject;
+
+	void Start()
+	{
+		SingletonScriptableObject<SiteManager>.Instance.siteChangedEvent.register(onSiteChanged);
+	}
+
+	void OnDestroy()
+	{
+		SingletonScriptableObject<SiteManager>.Instance.siteChangedEvent.unregister(onSiteChanged);
+	}
+
+	public void init()
+	{
+	}
+
+	public void onSiteChanged()
+	{
+		this.urlText.text = SingletonScriptableObject<SiteManager>.Instance.currentSite.siteUrl;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class HighlightObject : MonoBehaviour
+{
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}
