@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using UnityEngine;
-using QuariBex;
+using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/GameManager", fileName = "GameManager")]
 public class GameManager : SingletonScriptableObject<GameManager>
@@ -136,5 +136,29 @@ public class GameManager : SingletonScriptableObject<GameManager>
 
     public void updateDataFromTextFile(Type dataType, List<SpreadsheetData> list, TextAsset textAsset, string folderPath, bool clean=false)
     {
+        if (clean)
+        {
+            list.Clear();
+        }
+
+        string[] lines = textAsset.text.Split('\n');
+        for (int i = 1; i < lines.Length; i++)
+        {
+            string line = lines[i].TrimEnd('\r');
+            if (string.IsNullOrWhiteSpace(line))
+            {
+                continue;
+            }
+
+            string dataName = line.Split('\t')[0].Trim();
+            SpreadsheetData data = list.Find(d => d.name == dataName);
+            if (data == null)
+            {
+                data = (SpreadsheetData)ScriptableObject.CreateInstance(dataType);
+                data.name = dataName;
+                list.Add(data);
+            }
+            data.loadFromTextLine(line);
+        }
     }
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using QuariBex;
+using VerticalSys;
 
 public class GameManagerRuntime : MonoBehaviour
 {

@@ -2,10 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
-using QuariBex;
-using QuariBex.Localization;
+using VerticalSys;
+using VerticalSys.Localization;
 
 public class RecapScoreUISimple : MonoBehaviour
 {

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using TMPro;
-using QuariBex;
-using QuariBex.Localization;
+using VerticalSys;
+using VerticalSys.Localization;
 
 public class RedactionStatsController : MonoBehaviour
 {

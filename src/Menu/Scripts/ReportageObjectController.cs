@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
-using QuariBex;
-using QuariBex.Localization;
+using VerticalSys;
+using VerticalSys.Localization;
 
 public class ReportageObjectController : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
-using QuariBex;
-using QuariBex.MenuFlow;
+using VerticalSys;
+using VerticalSys.MenuFlow;
 
 [RequireComponent(typeof(MenuController))]
 public class ResetMenuTree : MonoBehaviour

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using QuariBex;
+using VerticalSys;
 
 public class SiteController : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using QuariBex;
+using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/DialogManager", fileName = "DialogManager")]
 public class DialogManager : SingletonScriptableObject<DialogManager>

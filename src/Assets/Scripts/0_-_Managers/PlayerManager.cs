@@ -3,10 +3,10 @@ using UnityEngine;
 using UnityEngine.Events;
 using DG.Tweening;
 using System;
-using QuariBex;
+using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/PlayerManager", fileName = "PlayerManager")]
-public class PlayerManager : QuariBex.SingletonScriptableObject<PlayerManager> {
+public class PlayerManager : VerticalSys.SingletonScriptableObject<PlayerManager> {
 
 	public RedactionData playerRedaction;
 	public DialogCharacterVariable playerChefDialogCharacterVariable;

@@ -1,8 +1,8 @@
 using UnityEngine;
-using QuariBex;
+using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/RedactionManager", fileName = "RedactionManager")]
-public class RedactionManager : QuariBex.SingletonScriptableObject<RedactionManager> {
+public class RedactionManager : VerticalSys.SingletonScriptableObject<RedactionManager> {
 
 	public ObjectiveData todaysObjectiveData;
 	public RewardData todaysRewardData;

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using QuariBex;
+using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/SiteManager", fileName = "SiteManager")]
-public class SiteManager : QuariBex.SingletonScriptableObject<SiteManager> {
+public class SiteManager : VerticalSys.SingletonScriptableObject<SiteManager> {
 	public List<SiteData> availableSites = new List<SiteData>();
 	
 	public SiteData startingSite;

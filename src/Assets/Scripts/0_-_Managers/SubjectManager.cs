@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using QuariBex;
+using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/SubjectManager", fileName = "SubjectManager")]
-public class SubjectManager : QuariBex.SingletonScriptableObject<SubjectManager> {
+public class SubjectManager : VerticalSys.SingletonScriptableObject<SubjectManager> {
 	public List<SubjectFolder> subjectFolders = new List<SubjectFolder>();
 	SubjectData currentSubjectData;
 

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using QuariBex;
+using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/TutorialManager", fileName = "TutorialManager")]
-public class TutorialManager : QuariBex.SingletonScriptableObject<TutorialManager> {
+public class TutorialManager : VerticalSys.SingletonScriptableObject<TutorialManager> {
 
 	public GameBool showTuto;
 	public GameEvent promptTutorialEvent;

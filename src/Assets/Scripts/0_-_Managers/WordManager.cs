@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "Manager/WordManager", fileName = "WordManager")]
-public class WordManager : QuariBex.SingletonScriptableObject<WordManager> {
+public class WordManager : VerticalSys.SingletonScriptableObject<WordManager> {
 	public WordParams defaultWordParams;
 
 	public TextAsset realWordsFile;

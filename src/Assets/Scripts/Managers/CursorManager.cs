@@ -36,6 +36,7 @@ public class CursorManager : SingletonScriptableObject<CursorManager>
         }
 
         Cursor.SetCursor(currentCursorId.cursorTexture, currentCursorId.hotspotOffset, CursorMode.ForceSoftware);
+        cursorChangedEvent.Raise();
     }
 
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using VerticalSys;
 
@@ -19,5 +20,13 @@ public class PictureData : SpreadsheetData
 
     public override void loadFromTextLine(string textLine)
     {
+        string[] splitResult = Regex.Split(textLine, "\t");
+
+        pictureId = splitResult[0];
+        subject = GameManager.Instance.getSubjectById(splitResult[1]);
+        imageFile = new Texture2D(1, 1);
+        imageFile.name = splitResult[2].Trim();
+
+        Debug.Log("Creating : " + this.name);
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using VerticalSys;
 
@@ -31,6 +32,32 @@ public class RedactionData : SpreadsheetData
 
 	public override void loadFromTextLine(string textLine)
 	{
+		string[] splitResult = Regex.Split(textLine, "\t");
+
+		redactionId = splitResult[0];
+		int.TryParse(splitResult[1], out redactionIndex);
+		int.TryParse(splitResult[2], out techWordImportance);
+		int.TryParse(splitResult[3], out buzzWordImportance);
+		int.TryParse(splitResult[4], out wrongWordImportance);
+		int.TryParse(splitResult[5], out excluWordImportance);
+		int.TryParse(splitResult[6], out styleImportance);
+		int.TryParse(splitResult[7], out temperatureImportance);
+
+		favoriteRubriques.Clear();
+		foreach (string rubriqueId in splitResult[8].Split(','))
+		{
+			favoriteRubriques.Add(GameManager.Instance.getRubriqueById(rubriqueId));
+		}
+		notInterestingRubriques.Clear();
+		foreach (string rubriqueId in splitResult[9].Split(','))
+		{
+			notInterestingRubriques.Add(GameManager.Instance.getRubriqueById(rubriqueId));
+		}
+
+		updateRedactionObjectiveValues(RedactionManager.Instance.baseTotalWords);
+		updateRedactionRewardValues();
+
+		Debug.Log ("Creating : "+this.name);
 	}
 
     public void updateRedactionObjectiveValues(int baseTotalWords)

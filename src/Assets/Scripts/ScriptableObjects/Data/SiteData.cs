@@ -7,6 +7,6 @@ public class SiteData : ScriptableObject
     public string siteName;
     public string siteTabName;
     public string siteUrl;
-    public MenuFlow.MenuTree siteTree;
+    public VerticalSys.MenuFlow.MenuTree siteTree;
     public ContentParams contentParams;
 }

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using QuariBex;
-using QuariBex.Localization;
+using VerticalSys;
+using VerticalSys.Localization;
 
 public class MyWorkController : MonoBehaviour
 {

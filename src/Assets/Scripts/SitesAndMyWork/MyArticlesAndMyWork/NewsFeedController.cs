@@ -1,7 +1,7 @@
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using QuariBex;
+using VerticalSys;
 
 public class NewsFeedController : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using VerticalSys.UI;
 using VerticalSys;
 using TMPro;
 using VerticalSys.Localization;

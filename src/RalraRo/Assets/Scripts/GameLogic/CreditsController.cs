@@ -17,7 +17,21 @@ public class CreditsController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-
+        foreach (string line in creditsFile.text.Split('\n'))
+        {
+            string[] cells = line.TrimEnd('\r').Split('\t');
+            int typeIndex = types.IndexOf(cells[0]);
+            if (cells.Length < 2 || typeIndex < 0)
+            {
+                continue;
+            }
+            GameObject lineObject = Instantiate(creditLinePrefabs[typeIndex]);
+            lineObject.transform.SetParent(creditsRoot, false);
+            CreditLineController creditLine = lineObject.GetComponent<CreditLineController>();
+            creditLine.value = cells[1];
+            creditLine.creditsController = this;
+            creditLine.init();
+        }
     }
 
     public void clearCredits()

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace VerticalSys
+{
+    public class BasicMonobehaviour : MonoBehaviour { }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace VerticalSys
+{
+    [CreateAssetMenu(menuName = "VerticalSys/GameBool")]
+    public class GameBool : GameVariable<bool> { }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace VerticalSys.MenuFlow
+{
+    [CreateAssetMenu(menuName = "VerticalSys/MenuId")]
+    public class MenuId : ScriptableObject
+    {
+        public MenuId parent;
+    }
+}
