@@ -163,7 +163,7 @@ namespace Example
             for (int i = 0; i < 2; i++) stats.rubriquesPlusTexts.Add(localized("Plus" + (i + 1), panel.transform).GetComponent<TextMeshProUGUI>());
             stats.rubriquesMinusTexts.Add(localized("Minus1", panel.transform).GetComponent<TextMeshProUGUI>());
             text("Chief", panel.transform, "");
-            a.dayTime.prepareNewDayEvent.register(() => { if (panel.activeInHierarchy) stats.refresh(); });
+            a.dayTime.newDayAnimationCompleteEvent.register(() => { if (panel.activeInHierarchy) stats.refresh(); });
         }
 
         GameObject wordPrefab, contentLinePrefab;

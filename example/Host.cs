@@ -123,7 +123,11 @@ namespace Example
         {
             var sb = new StringBuilder();
             var text = go.GetComponent<TMP_Text>();
-            if (text != null && text.text != "") sb.Append(" \"").Append(text.text.Length > text.maxVisibleCharacters ? text.text.Substring(0, text.maxVisibleCharacters) : text.text).Append('"');
+            if (text != null && text.text != "")
+            {
+                string visible = text.text.Length > text.maxVisibleCharacters ? text.text.Substring(0, text.maxVisibleCharacters) : text.text;
+                sb.Append(" \"").Append(visible.Length > 80 ? visible.Substring(0, 80) + "..." : visible).Append('"');
+            }
             var image = go.GetComponent<Image>();
             if (image != null && image.fillAmount < 1) sb.Append(" fill=").Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
             if (image != null && image.sprite != null) sb.Append(" sprite=").Append(image.sprite.name);

@@ -11,7 +11,14 @@ namespace Example
             string line;
             while ((line = Console.ReadLine()) != null)
             {
-                Console.Write(host.run(line));
+                try
+                {
+                    Console.Write(host.run(line));
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("error: " + (e.InnerException ?? e).Message);
+                }
             }
             host.quit();
         }
