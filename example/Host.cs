@@ -127,6 +127,7 @@ namespace Example
             {
                 string visible = text.text.Length > text.maxVisibleCharacters ? text.text.Substring(0, text.maxVisibleCharacters) : text.text;
                 sb.Append(" \"").Append(visible.Length > 80 ? visible.Substring(0, 80) + "..." : visible).Append('"');
+                if (text.fontMaterial.name.EndsWith("Mat")) sb.Append(' ').Append(text.fontMaterial.name);
             }
             var image = go.GetComponent<Image>();
             if (image != null && image.fillAmount < 1) sb.Append(" fill=").Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));

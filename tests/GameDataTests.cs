@@ -21,7 +21,7 @@ public class GameDataTests
         var election = game.getSubjectById("Subject_Election");
         Assert.Equal("Rubrique_Politics", election.rubrique.rubriqueId);
         Assert.Equal(80, election.startTemperature);
-        Assert.Equal(2, game.getPicturesBySubjectId("Subject_Election").Count);
+        Assert.Equal(3, game.getPicturesBySubjectId("Subject_Election").Count);
 
         var title = (TitleData)game.titlesList.First(t => t.name == "Title_Election_1");
         Assert.Equal(new float[] { 0, -1, 0, 2 }, title.affinities.Select(a => a.affinity));
@@ -31,7 +31,7 @@ public class GameDataTests
 
         var firstTitle = game.titlesList[0];
         game.updateAll();
-        Assert.Equal(36, game.titlesList.Count);
+        Assert.Equal(48, game.titlesList.Count);
         Assert.Same(firstTitle, game.titlesList[0]);
     }
 
