@@ -435,6 +435,7 @@ namespace Example
                 b.todayRewardValue = a.redaction.todaysRewardData.styleScorePerArticleReward;
                 b.currentRewardValue = a.player.currentRewardData.styleScorePerArticleReward;
             });
+            a.dayTime.startNewDayEvent.register(ui.refreshObjectives);
             var publish = root.transform.Find("Craft").Find("Page").Find("Publish").GetComponent<Button>();
             wordsLine.onComplete.AddPersistentListener(publish, "set_interactable", true);
             wordsLine.onUncomplete.AddPersistentListener(publish, "set_interactable", false);
