@@ -519,6 +519,9 @@ namespace Example
             });
             foreach (var comp in careerController.competenceObjectControllers)
                 comp.upgradeButton.onClick.AddPersistentListener(careerController, "checkRefresh");
+            a.player.experienceVisual.register(careerController.refresh);
+            a.player.reputationVisual.register(careerController.refresh);
+            a.player.competencePointsVisual.register(careerController.refresh);
             a.player.competencePointsVisual.register(() => available.text = a.player.competencePointsVisual.Value.ToString());
             add<GradientTextColor>(careerController.reputAmountTexts[0].gameObject, g =>
             {
