@@ -7,31 +7,10 @@ public class CraftTests
 {
     const string page = "Canvas/Craft/Page";
 
-    // A day started, a subject read and its folder filled, a new article on that folder.
-    static Host writeArticle(out SubjectFolder folder)
-    {
-        var host = Play.startDay(Play.start());
-        host.wait(12);
-        host.run("click Canvas/Tabs/Tab_BuzzFeed");
-        Host.click(Play.children("Canvas/NewsFeed/Site_BuzzFeed/List/Articles")[0]);
-        for (int i = 0; i < 4; i++) host.run("key Space");
-        host.run("key Space LeftShift");
-        folder = host.assets.subjects.GetCurrentSubjectFolder();
-        host.run("click Canvas/Craft/Main/New");
-        var subject = folder.subjectData;
-        Host.click(Play.children("Canvas/Craft/Window/Content").First(f => f.GetComponent<SubjectFolderController>().subjectFolder.subjectData == subject));
-        return host;
-    }
-
-    static void typeWords(Host host, int count)
-    {
-        for (int i = 0; i < count; i++) host.run("key A");
-    }
-
     [Fact]
     public void anArticleIsWrittenFromAFolderAndPublished()
     {
-        var host = writeArticle(out var folder);
+        var host = Play.writeArticle(out var folder);
         var panel = Play.get<CraftPanelController>("Canvas/Craft");
         var objectives = host.assets.redaction.todaysObjectiveData;
         var words = panel.currentContentData.getAllWords();
@@ -52,12 +31,12 @@ public class CraftTests
         Assert.Same(picture.imageFile, Play.get<UnityEngine.UI.RawImage>(page + "/Picture/Image").texture);
 
         int basics = folder.getDefaultWords().Count;
-        typeWords(host, 29);
+        Play.typeWords(host, 29);
         Assert.Equal(basics - 29, folder.getDefaultWords().Count);
         Assert.Single(panel.allWords, w => w.gameObject.activeSelf && w.previewObject.activeSelf);
         Assert.True(panel.allWords[29].previewObject.activeSelf);
         Assert.False(Play.get<UnityEngine.UI.Button>(page + "/Publish").interactable);
-        typeWords(host, 1);
+        Play.typeWords(host, 1);
         Assert.True(Play.get<UnityEngine.UI.Button>(page + "/Publish").interactable);
 
         var player = host.assets.player;
@@ -84,11 +63,11 @@ public class CraftTests
     [Fact]
     public void whatWasTakenGoesBackToTheFolderOnANewArticle()
     {
-        var host = writeArticle(out var folder);
+        var host = Play.writeArticle(out var folder);
         int titles = folder.GetTitles().Count, words = folder.getAllWords().Count;
         host.run("click Canvas/Craft/Window/Titles");
         Host.click(Play.children("Canvas/Craft/Window/Content")[0]);
-        typeWords(host, 3);
+        Play.typeWords(host, 3);
         host.run("click " + page + "/NewArticle");
         Assert.True(Host.find(page + "/ResetPopup").activeSelf);
         host.run("click " + page + "/ResetPopup/Confirm");
@@ -101,7 +80,7 @@ public class CraftTests
     [Fact]
     public void theObjectiveLinesFollowTheArticle()
     {
-        var host = writeArticle(out var folder);
+        var host = Play.writeArticle(out var folder);
         const string line = "Canvas/Objectives/Titles";
         Assert.Equal("0", Play.text(line + "/Current"));
         Assert.Equal("/ 1", Play.text(line + "/Today"));

@@ -26,4 +26,26 @@ public static class Play
 
     public static GameObject[] children(string path) =>
         Enumerable.Range(0, Host.find(path).transform.childCount).Select(i => Host.find(path).transform.GetChild(i).gameObject).ToArray();
+
+    // A day started, a subject read and its folder filled, a new article on that folder.
+    public static Host writeArticle(out SubjectFolder folder)
+    {
+        var host = Play.startDay(Play.start());
+        host.wait(12);
+        host.run("click Canvas/Tabs/Tab_BuzzFeed");
+        Host.click(Play.children("Canvas/NewsFeed/Site_BuzzFeed/List/Articles")[0]);
+        for (int i = 0; i < 4; i++) host.run("key Space");
+        host.run("key Space LeftShift");
+        folder = host.assets.subjects.GetCurrentSubjectFolder();
+        host.run("click Canvas/Craft/Main/New");
+        var subject = folder.subjectData;
+        Host.click(Play.children("Canvas/Craft/Window/Content").First(f => f.GetComponent<SubjectFolderController>().subjectFolder.subjectData == subject));
+        return host;
+    }
+
+    public static void typeWords(Host host, int count)
+    {
+        for (int i = 0; i < count; i++) host.run("key A");
+    }
+
 }

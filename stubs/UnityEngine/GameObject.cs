@@ -80,19 +80,16 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver on " + name);
         }
 
-        // Awake, OnEnable and OnDisable as the objects of this tree become active or inactive.
+        // Awake for every object of this tree that became active, then OnEnable and OnDisable as they changed.
         internal void refreshTree()
         {
-            foreach (var t in transform.tree().ToList())
+            var tree = transform.tree().SelectMany(t => t.gameObject.components.OfType<Behaviour>()).ToList();
+            foreach (var b in tree.Where(b => !b.awoken && b.gameObject.activeInHierarchy)) { b.awoken = true; Messages.Send(b, "Awake"); }
+            foreach (var b in tree)
             {
-                bool active = t.gameObject.activeInHierarchy;
-                foreach (var b in t.gameObject.components.OfType<Behaviour>().ToList())
-                {
-                    if (active && !b.awoken) { b.awoken = true; Messages.Send(b, "Awake"); }
-                    bool run = active && b.enabled && !b.destroyed;
-                    if (run && !b.running) { b.running = true; Messages.Send(b, "OnEnable"); }
-                    else if (!run && b.running) { b.running = false; Messages.Send(b, "OnDisable"); }
-                }
+                bool run = b.gameObject.activeInHierarchy && b.enabled && !b.destroyed;
+                if (run && !b.running) { b.running = true; Messages.Send(b, "OnEnable"); }
+                else if (!run && b.running) { b.running = false; Messages.Send(b, "OnDisable"); }
             }
         }
 
