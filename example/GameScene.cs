@@ -250,7 +250,7 @@ namespace Example
                     p.titleController = add<TitleController>(title, c => c.titleText = localized("Text", title.transform));
                     add<Button>(title).onClick.AddPersistentListener(p.titleController, "collectTitle");
                     var picture = node("Picture", preview.transform, 600, 300);
-                    add<HighlightableRect>(picture, h => h.stabiloPrefab = (RectTransform)a.prefabs.Find("Stabilo"));
+                    add<HighlightableRect>(picture, h => { h.stabiloPrefab = (RectTransform)a.prefabs.Find("Stabilo"); h.keepStabilos = true; });
                     p.pictureController = add<PictureController>(picture, c =>
                     {
                         c.pictureRect = picture.transform;
@@ -684,7 +684,7 @@ namespace Example
             add<CircleCollider2D>(magnifier);
             var controller = add<MagnifierController>(magnifier, m =>
             {
-                m.captureRect = node("Capture", magnifier.transform, 200, 200).transform;
+                m.captureRect = magnifier.transform;
                 m.captureCanvas = add<CanvasScaler>(area);
                 m.result = add<RawImage>(node("Result", active.transform, 200, 200));
                 m.offScreenBorder = new Vector2(10, 10);
