@@ -115,7 +115,7 @@ namespace Example
             buildHelpers(t);
 
             var gameOver = node("GameOver", t);
-            add<LocalizedText>(text("Text", gameOver.transform, "GAME OVER").gameObject);
+            text("Text", gameOver.transform, "GAME OVER");
             gameOver.SetActive(false);
             var gameComplete = node("GameComplete", t);
             text("Text", gameComplete.transform, "GAME COMPLETE");

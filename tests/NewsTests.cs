@@ -51,6 +51,8 @@ public class NewsTests
         Assert.Equal(2, host.assets.dayTime.currentDay.Value);
         Assert.Empty(Play.children(buzz + "/List/Articles"));
         Assert.DoesNotContain(article, site.articleDataList);
+        host.quit();
+        Assert.Null(host.assets.sites.currentSite);
     }
 
     [Fact]
