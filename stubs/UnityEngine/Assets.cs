@@ -15,9 +15,7 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public int width { get; }
-        public int height { get; }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         public Rect grabbedRect { get; private set; }
         public void ReadPixels(Rect source, int destX, int destY) { grabbedRect = source; }
@@ -32,10 +30,7 @@ namespace UnityEngine
     public class Material : Object
     {
         public Material(string name) { this.name = name; }
-        public Material(Material source) { name = source.name; }
-        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        public void SetTextureOffset(string propertyName, Vector2 value) { offsets[propertyName] = value; }
-        public Vector2 GetTextureOffset(string propertyName) => offsets.TryGetValue(propertyName, out var v) ? v : Vector2.zero;
+        public void SetTextureOffset(string propertyName, Vector2 value) { }
     }
 
     public class Sprite : Object { }

@@ -72,7 +72,6 @@ namespace DG.Tweening
         public void PlayBackwards() { isBackwards = true; playing = true; }
         public void Complete() { goTo(duration); finish(); }
         public void Rewind() { goTo(0); delayLeft = delay; playing = false; }
-        public void Kill() { DOTween.tweens.Remove(this); }
 
         public void Restart()
         {

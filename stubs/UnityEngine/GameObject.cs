@@ -126,7 +126,6 @@ namespace UnityEngine
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {
@@ -139,7 +138,6 @@ namespace UnityEngine
         }
 
         public void SetAsFirstSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Insert(0, this); } }
-        public void SetAsLastSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Add(this); } }
 
         public Vector3 position
         {

@@ -128,7 +128,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Messages.Find(GetType(), methodName, 0).Invoke(this, null));
         public void StopAllCoroutines() => coroutines.Clear();
-        public void StopCoroutine(Coroutine routine) => coroutines.Remove(routine);
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
     }
 
@@ -201,7 +200,6 @@ namespace UnityEngine
 
         public static void Frame(float deltaTime)
         {
-            Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.frameCount++;

@@ -8,12 +8,12 @@ namespace TMPro
     public struct TMP_CharacterInfo
     {
         public char character;
-        public Vector3 bottomLeft, bottomRight;
+        public Vector3 bottomRight;
     }
 
     public struct TMP_LineInfo
     {
-        public int firstCharacterIndex, lastCharacterIndex;
+        public int lastCharacterIndex;
     }
 
     public class TMP_TextInfo
@@ -43,16 +43,16 @@ namespace TMPro
             var info = new TMP_TextInfo { characterCount = text.Length, characterInfo = new TMP_CharacterInfo[text.Length] };
             var lines = new System.Collections.Generic.List<TMP_LineInfo>();
             float width = rectTransform.sizeDelta.x - margin.x - margin.z;
-            int col = 0, first = 0;
+            int col = 0;
             for (int i = 0; i < text.Length; i++)
             {
-                if (text[i] != '\n' && width > 0 && (col + 1) * advance > width) { lines.Add(new TMP_LineInfo { firstCharacterIndex = first, lastCharacterIndex = i - 1 }); first = i; col = 0; }
+                if (text[i] != '\n' && width > 0 && (col + 1) * advance > width) { lines.Add(new TMP_LineInfo { lastCharacterIndex = i - 1 }); col = 0; }
                 float x = margin.x + col * advance, y = -(margin.y + (lines.Count + 1) * fontSize);
-                info.characterInfo[i] = new TMP_CharacterInfo { character = text[i], bottomLeft = new Vector3(x, y), bottomRight = new Vector3(x + advance, y) };
+                info.characterInfo[i] = new TMP_CharacterInfo { character = text[i], bottomRight = new Vector3(x + advance, y) };
                 col++;
-                if (text[i] == '\n') { lines.Add(new TMP_LineInfo { firstCharacterIndex = first, lastCharacterIndex = i }); first = i + 1; col = 0; }
+                if (text[i] == '\n') { lines.Add(new TMP_LineInfo { lastCharacterIndex = i }); col = 0; }
             }
-            lines.Add(new TMP_LineInfo { firstCharacterIndex = first, lastCharacterIndex = text.Length - 1 });
+            lines.Add(new TMP_LineInfo { lastCharacterIndex = text.Length - 1 });
             info.lineInfo = lines.ToArray();
             info.lineCount = lines.Count;
             textInfo = info;

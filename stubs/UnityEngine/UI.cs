@@ -8,30 +8,24 @@ using System.Reflection;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     // Persistent calls are what the editor wires: a target, a method name and, for a static argument, its value.
     public abstract class UnityEventBase
     {
         internal List<(Object target, string method, object[] args)> persistent = new List<(Object, string, object[])>();
-        internal List<Delegate> listeners = new List<Delegate>();
 
         public void AddPersistentListener(Object target, string methodName, params object[] args) => persistent.Add((target, methodName, args));
-        public int GetPersistentEventCount() => persistent.Count;
-        public void RemoveAllListeners() => listeners.Clear();
 
         protected void invoke(object[] dynamicArgs)
         {
             foreach (var (target, method, args) in persistent.ToList())
                 if (target) InvokeMethod(target, method, args.Length > 0 ? args : dynamicArgs);
-            foreach (var l in listeners.ToList()) l.DynamicInvoke(dynamicArgs);
         }
 
         internal UnityEventBase cloneWith(Func<Object, Object> map)
         {
             var copy = (UnityEventBase)MemberwiseClone();
             copy.persistent = persistent.Select(p => (map(p.target), p.method, p.args)).ToList();
-            copy.listeners = new List<Delegate>();
             return copy;
         }
 
@@ -51,16 +45,12 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
-        public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void Invoke() => invoke(new object[0]);
     }
 
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
         public void Invoke(T0 arg0) => invoke(new object[] { arg0 });
     }
 }
