@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Audio;
 using VerticalSys;

@@ -162,7 +162,6 @@ namespace Example
             });
             for (int i = 0; i < 2; i++) stats.rubriquesPlusTexts.Add(localized("Plus" + (i + 1), panel.transform).GetComponent<TextMeshProUGUI>());
             stats.rubriquesMinusTexts.Add(localized("Minus1", panel.transform).GetComponent<TextMeshProUGUI>());
-            text("Chief", panel.transform, "");
             a.dayTime.newDayAnimationCompleteEvent.register(() => { if (panel.activeInHierarchy) stats.refresh(); });
         }
 
