@@ -12,9 +12,7 @@ namespace UnityEngine
         public RectTransform transform { get; }
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, true) { }
-
-        internal GameObject(string name, bool refresh)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new RectTransform { gameObject = this };

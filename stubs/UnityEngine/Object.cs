@@ -267,7 +267,7 @@ namespace UnityEngine
 
         static GameObject cloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name, false);
+            var go = new GameObject(source.name);
             go.activeSelfValue = source.activeSelf;
             map[source] = go;
             map[source.transform] = go.transform;

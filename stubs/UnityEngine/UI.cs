@@ -33,8 +33,7 @@ namespace UnityEngine.Events
         public static object InvokeMethod(object target, string methodName, object[] args)
         {
             var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                .Where(x => x.Name == methodName && x.GetParameters().Length == args.Length)
-                .OrderBy(x => x.GetParameters().Any(p => p.ParameterType == typeof(string)) ? 1 : 0).FirstOrDefault();
+                .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == args.Length);
             if (m == null) throw new MissingMethodException(target.GetType().Name, methodName);
             var ps = m.GetParameters();
             var converted = args.Select((a, i) => a == null || ps[i].ParameterType.IsInstanceOfType(a) ? a : Convert.ChangeType(a, ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
