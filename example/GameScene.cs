@@ -658,10 +658,11 @@ namespace Example
         void buildTools(Transform t)
         {
             var tools = node("Tools", t);
+            var group = add<ToggleGroup>(tools, g => g.allowSwitchOff = true);
             foreach (CursorId id in new[] { a.selectCursor, a.verifCursor })
             {
                 var tool = node(id.name.Replace("Cursor_", "Tool_"), tools.transform);
-                var toggle = add<Toggle>(tool);
+                var toggle = add<Toggle>(tool, g => g.group = group);
                 var ui = add<CursorControllerUI>(tool, c => { c.id = id; c.toggle = toggle; c.selected = add<Image>(node("Selected", tool.transform)); });
                 toggle.onValueChanged.AddPersistentListener(ui, "selectThisTool");
                 var visual = node(id.name.Replace("Cursor_", "Visual_"), tools.transform);

@@ -55,8 +55,8 @@ namespace Example
                 case "key":
                     var keys = w.Skip(1).Select(k => Enum.Parse<KeyCode>(k)).ToArray();
                     Input.press(keys);
-                    Engine.Frame(frameTime);
-                    Input.release(keys);
+                    try { Engine.Frame(frameTime); }
+                    finally { Input.release(keys); }
                     return "";
                 case "click": click(find(w[1])); return "";
                 case "call": return call(find(w[1]), w[2], w.Length > 3 ? w[3] : null);

@@ -46,6 +46,7 @@ public class CraftTests
             + player.currentRewardData.buzzWordCountPerArticleReward.Value + player.currentRewardData.styleScorePerArticleReward.Value;
         Assert.Equal(25 + 25 + 10, player.currentRewardData.titleCountReward.Value + player.currentRewardData.pictureCountReward.Value + player.currentRewardData.totalWordCountPerArticleReward.Value);
         host.run("click " + page + "/Publish");
+        host.run("click " + page + "/Publish");
         Assert.Equal(xp, player.experience.Value);
         int affinity = (int)title.affinities.Find(a => a.redaction == player.playerRedaction).affinity;
         Assert.Equal(50 * affinity, article.obtainedRewardDataValues.titleReputReward);

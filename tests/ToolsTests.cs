@@ -61,7 +61,9 @@ public class ToolsTests
         host.wait(0.2f);
         var cursors = host.assets.cursors;
         Assert.Equal("cursor_default", Cursor.texture.name);
+        host.run("click Canvas/Tools/Tool_Verif");
         host.run("click Canvas/Tools/Tool_Select");
+        Assert.False(Play.get<Toggle>("Canvas/Tools/Tool_Verif").isOn);
         Assert.Same(host.assets.selectCursor, cursors.currentCursorId);
         Assert.True(Host.find("Canvas/Tools/Tool_Select/Selected").activeSelf);
         Assert.True(Host.find("Canvas/Tools/Visual_Select/Active").activeSelf);
@@ -151,6 +153,7 @@ public class ToolsTests
     {
         var host = Play.startDay(Play.start());
         var player = host.assets.player;
+        host.run("key Space");
         host.run("click Canvas/Tabs/Tab_BuzzFeed");
         Host.click(Play.children("Canvas/NewsFeed/Site_BuzzFeed/List/Articles")[0]);
         var folder = host.assets.subjects.GetCurrentSubjectFolder();

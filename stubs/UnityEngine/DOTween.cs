@@ -138,7 +138,7 @@ namespace DG.Tweening
 
         internal static void update(float dt)
         {
-            foreach (var t in tweens.ToList()) t.update(dt);
+            foreach (var t in tweens.ToList()) UnityEngine.Engine.guard(() => t.update(dt));
         }
     }
 

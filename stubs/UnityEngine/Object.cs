@@ -185,7 +185,8 @@ namespace UnityEngine
         {
             var m = Find(target.GetType(), name, withArg ? 1 : 0);
             if (m == null) return false;
-            object result = m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null);
+            object result = null;
+            Engine.guard(() => result = m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null));
             if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
             return true;
         }
@@ -212,11 +213,18 @@ namespace UnityEngine
                 if (inv.mb) Messages.Send(inv.mb, inv.method);
             }
             foreach (var mb in snapshot.OfType<MonoBehaviour>().Where(b => b.running))
-                foreach (var c in mb.coroutines.ToList()) { c.step(true); if (c.done) mb.coroutines.Remove(c); }
+                foreach (var c in mb.coroutines.ToList()) { guard(() => c.step(true)); if (c.done) mb.coroutines.Remove(c); }
             DG.Tweening.DOTween.update(Time.deltaTime);
             foreach (var b in snapshot.Where(b => b.running)) Messages.Send(b, "LateUpdate");
             foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToList()) { destroyQueue.Remove(d); Object.DestroyImmediate(d.obj); }
             Input.endFrame();
+        }
+
+        // As Unity does for a script's call: an exception is logged and the frame goes on.
+        internal static void guard(Action action)
+        {
+            try { action(); }
+            catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
         }
 
         // Sends a message such as OnApplicationQuit or OnApplicationFocus to every running behaviour.

@@ -98,7 +98,7 @@ namespace UnityEngine.EventSystems
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
         {
             var handlers = target.GetComponents<T>().Where(h => !(h is Behaviour b) || b.isActiveAndEnabled).ToList();
-            handlers.ForEach(h => functor(h, eventData));
+            handlers.ForEach(h => Engine.guard(() => functor(h, eventData)));
             return handlers.Count > 0;
         }
     }
@@ -145,16 +145,30 @@ namespace UnityEngine.UI
         void press() { if (isActiveAndEnabled && interactable) onClick.Invoke(); }
     }
 
+    public class ToggleGroup : Behaviour
+    {
+        public bool allowSwitchOff;
+        internal IEnumerable<Toggle> toggles => Engine.behaviours.OfType<Toggle>().Where(t => t.group == this);
+    }
+
+    // A toggle of a group turned on first turns the group's others off; the last one stays on unless the group allows none.
     public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
+        public ToggleGroup group;
         [SerializeField] bool on;
 
         public bool isOn
         {
             get => on;
-            set { if (on != value) { on = value; onValueChanged.Invoke(value); } }
+            set
+            {
+                if (on == value || (!value && group != null && !group.allowSwitchOff && !group.toggles.Any(t => t != this && t.on))) return;
+                on = value;
+                if (value && group != null) foreach (var other in group.toggles.Where(t => t != this).ToList()) other.isOn = false;
+                onValueChanged.Invoke(value);
+            }
         }
 
         public void OnPointerClick(PointerEventData eventData) => flip();
