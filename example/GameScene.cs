@@ -277,6 +277,7 @@ namespace Example
                 if (site == a.commandSite) buildCommand(list.transform);
             }
             a.sites.siteChangedEvent.register(() => a.newsTree.GoTo(a.siteMenus[a.sites.currentSite]));
+            a.dayTime.currentDayTime.register(() => a.sites.refreshArticlesEvent.Raise());
         }
 
         GameObject folderPrefab(string name, VerticalSys.GameEvent selectedEvent)
@@ -314,15 +315,19 @@ namespace Example
             reportageController.commandButton = button("Command", reportage, reportageController, "prepareCommand");
             var gradient = new Gradient();
             gradient.SetKeys(new[] { new GradientColorKey(new Color(0.9f, 0.9f, 1), 0), new GradientColorKey(new Color(0.6f, 0.6f, 0.9f), 1) }, new[] { new GradientAlphaKey(1, 0) });
+            var folders = node("Folders", command.transform, 640, 200);
+            var folder = folderPrefab("CommandFolder", a.subjects.subjectDataSelectedForCommandEvent);
+            folder.GetComponent<Button>().onClick.AddPersistentListener(folders, "SetActive", false);
             add<CommandController>(command, c =>
             {
                 c.reportageControllerPrefab = reportageController;
                 c.reportagesRoot = node("Reportages", command.transform, 640, 200).transform;
                 c.commandPointsText = text("CommandPoints", command.transform);
-                c.openWindowContentRoot = node("Folders", command.transform, 640, 200).transform;
-                c.subjectFolderPrefab = folderPrefab("CommandFolder", a.subjects.subjectDataSelectedForCommandEvent);
+                c.openWindowContentRoot = folders.transform;
+                c.subjectFolderPrefab = folder;
                 c.bgObjectColor = gradient;
             });
+            reportageController.commandButton.onClick.AddPersistentListener(folders, "SetActive", true);
         }
 
         void buildCraft(Transform t)
@@ -435,6 +440,8 @@ namespace Example
                 b.currentRewardValue = a.player.currentRewardData.styleScorePerArticleReward;
             });
             a.dayTime.startNewDayEvent.register(ui.refreshObjectives);
+            // With the parameter: after the lines' own reset, which they register without it.
+            a.player.resetObjectivesEvent.register((UnityEngine.Object _) => ui.refreshObjectives());
             var publish = root.transform.Find("Craft").Find("Page").Find("Publish").GetComponent<Button>();
             wordsLine.onComplete.AddPersistentListener(publish, "set_interactable", true);
             wordsLine.onUncomplete.AddPersistentListener(publish, "set_interactable", false);

@@ -31,7 +31,14 @@ namespace Example
 
         public void wait(float seconds)
         {
-            for (int i = 0; i < Mathf.RoundToInt(seconds / frameTime); i++) Engine.Frame(frameTime);
+            for (int i = 0; i < Mathf.RoundToInt(seconds / frameTime); i++) frame();
+        }
+
+        // A frame, then Unity's part after rendering: the magnifier grabs the screen under its lens.
+        public static void frame()
+        {
+            Engine.Frame(frameTime);
+            foreach (var m in Resources.FindObjectsOfTypeAll<MagnifierController>()) if (m.isActiveAndEnabled) m.doGrab();
         }
 
         public void quit() => Engine.Broadcast("OnApplicationQuit");
@@ -55,7 +62,7 @@ namespace Example
                 case "key":
                     var keys = w.Skip(1).Select(k => Enum.Parse<KeyCode>(k)).ToArray();
                     Input.press(keys);
-                    try { Engine.Frame(frameTime); }
+                    try { frame(); }
                     finally { Input.release(keys); }
                     return "";
                 case "click": click(find(w[1])); return "";
@@ -69,7 +76,7 @@ namespace Example
         public static void click(GameObject target)
         {
             ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-            Engine.Frame(frameTime);
+            frame();
         }
 
         public static string call(GameObject target, string method, string arg)
@@ -81,7 +88,7 @@ namespace Example
                 if (m == null) continue;
                 object[] args = count == 0 ? new object[0] : new[] { convert(arg, m.GetParameters()[0].ParameterType) };
                 object result = m.Invoke(component, args);
-                Engine.Frame(frameTime);
+                frame();
                 return result == null ? "" : result.ToString();
             }
             throw new ArgumentException("no component with " + method + " on " + target.name);
@@ -103,7 +110,7 @@ namespace Example
             ExecuteEvents.Execute(target, at(x1, step), ExecuteEvents.beginDragHandler);
             for (int i = 1; i <= 10; i++) ExecuteEvents.Execute(target, at(x1 + step * i, step), ExecuteEvents.dragHandler);
             ExecuteEvents.Execute(target, at(x2, step), ExecuteEvents.endDragHandler);
-            Engine.Frame(frameTime);
+            frame();
         }
 
         public static string show(GameObject target)

@@ -26,6 +26,7 @@ public class CommandTests
         Host.click(items[0].transform.Find("Command").gameObject);
         var folder = Play.children(command + "/Folders")[0].GetComponent<SubjectFolderController>();
         Host.click(folder.gameObject);
+        Assert.False(Host.find(command + "/Folders").activeSelf);
         Assert.Equal("0 / 1", Play.text(command + "/CommandPoints"));
         Assert.False(items[0].transform.Find("Command").gameObject.activeSelf);
         Assert.True(items[0].transform.Find("Waiting").gameObject.activeSelf);

@@ -93,8 +93,7 @@ public class CraftTests
         Assert.Equal("scorePlusMat", Play.get<TMPro.TMP_Text>(line + "/Points").fontMaterial.name);
         Assert.Equal(25, host.assets.player.currentRewardData.titleCountReward.Value);
         var ui = Play.get<ObjectiveUIController>("Canvas/Objectives");
-        int temperature = ui.objectiveLineCtrls[6].isComplete() ? host.assets.redaction.todaysRewardData.minSubjectTemperatureReward.Value : 0;
-        Assert.Equal(25 + temperature, ui.getTotalRewardFromCompleteObjectives());
+        Assert.Equal(ui.objectiveLineCtrls.Where(l => l.checkMark.enabled).Sum(l => l.todayRewardValue.Value), ui.getTotalRewardFromCompleteObjectives());
 
         host.run("click " + page + "/Title/UnsetTitle");
         Assert.False(Play.get<UnityEngine.UI.Image>(line + "/Check").enabled);

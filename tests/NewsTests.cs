@@ -29,6 +29,7 @@ public class NewsTests
     {
         var host = Play.startDay(Play.start());
         host.wait(12);
+        Assert.Equal(Play.get<SiteController>("Canvas/NewsFeed/Site_DailyNews").articleDataList.Count(a => a.dayTimePopTime <= 660), Play.children("Canvas/NewsFeed/Site_DailyNews/List/Articles").Length);
         host.run("click Canvas/Tabs/Tab_BuzzFeed");
         Assert.Equal("www.buzz.net", Play.text("Canvas/NewsFeed/Url"));
         Assert.False(Host.find("Canvas/NewsFeed/Site_DailyNews").activeSelf);
@@ -40,8 +41,6 @@ public class NewsTests
         Assert.Equal(VerticalSys.Localization.Localization.Get(article.titleData.titleId), items[0].transform.Find("Title").GetComponent<TMPro.TMP_Text>().text);
 
         host.wait(30);
-        host.run("click Canvas/Tabs/Tab_DailyNews");
-        host.run("click Canvas/Tabs/Tab_BuzzFeed");
         Assert.Equal(site.articleDataList.Count(a => a.dayTimePopTime <= 960), Play.children(buzz + "/List/Articles").Length);
 
         host.assets.dayTime.goToEndOfDay();

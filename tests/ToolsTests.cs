@@ -97,7 +97,7 @@ public class ToolsTests
         Host.drag(magnifier.gameObject, 0, 5000);
         Assert.Equal(new Vector2(1710, 210), magnifier.anchoredPosition);
         magnifier.anchoredPosition = new Vector2(500, 600);
-        host.run("call Canvas/MagnifierArea/Magnifier doGrab");
+        host.wait(0.1f);
         var controller = magnifier.GetComponent<MagnifierController>();
         Assert.Same(controller.snapShot, Play.get<RawImage>("Canvas/MagnifierArea/Magnifier/Active/Result").texture);
         Assert.Equal(new Rect(500, 480, 200, 200), controller.snapShot.grabbedRect);
