@@ -35,7 +35,7 @@ namespace Example
         }
 
         // A frame, then Unity's part after rendering: the magnifier grabs the screen under its lens.
-        public static void frame()
+        static void frame()
         {
             Engine.Frame(frameTime);
             foreach (var m in Resources.FindObjectsOfTypeAll<MagnifierController>()) if (m.isActiveAndEnabled) m.doGrab();
