@@ -94,7 +94,8 @@ namespace Example
             var cursorRuntime = node("CursorRuntime", t);
             add<CursorManagerRuntime>(cursorRuntime, c => { c.audioSource = add<AudioSource>(cursorRuntime); c.mouseDownClip = a.mouseDown; c.mouseUpClip = a.mouseUp; });
             add<DebugController>(node("Debug", t));
-            add<ClockController>(node("Clock", t), c => c.clockText = text("Time", c.transform));
+            var clock = add<ClockController>(node("Clock", t), c => c.clockText = text("Time", c.transform));
+            button("EndDay", clock.transform, a.dayTime, "goToEndOfDay");
 
             var newDay = add<DOTweenAnimation>(node("NewDay", t), d => { d.duration = 1; d.autoPlay = false; });
             newDay.onComplete.AddPersistentListener(a.dayTime.newDayAnimationCompleteEvent, "Raise");
@@ -264,7 +265,7 @@ namespace Example
                 });
                 var menu = add<MenuController>(siteObject, m => { m.menuTree = site.siteTree; m.menuIds.AddRange(site.siteTree.menus); m.panels.Add(list); m.panels.Add(preview); });
                 add<ResetMenuTree>(siteObject);
-                add<SiteController>(siteObject, s =>
+                var siteController = add<SiteController>(siteObject, s =>
                 {
                     s.siteData = site;
                     s.articleUIPrefabsWithPic.Add(withPicture);
@@ -274,6 +275,8 @@ namespace Example
                     s.titleDefaultMaterial = a.titleDefaultMat;
                     s.titleCollectedMaterial = a.titleCollectedMat;
                 });
+                site.siteTree.menuChanged += () => siteController.setOnPreview(site.siteTree.isShown(site.siteTree.menus[1]));
+                a.sites.siteChangedEvent.register(() => { if (a.sites.currentSite == site) siteController.refreshSite(); });
                 if (site == a.commandSite) buildCommand(list.transform);
             }
             a.sites.siteChangedEvent.register(() => a.newsTree.GoTo(a.siteMenus[a.sites.currentSite]));
@@ -395,6 +398,7 @@ namespace Example
                 add<KeyboardButton>(b.gameObject, k => { k.button = b; k.key = key; k.keyText = text("Key", b.transform); });
             }
             panel.publishButton = button("Publish", page.transform, panel, "publishArticle");
+            button("Tip", page.transform, a.dialogs, "startCraftingtTipDialog");
             a.dayTime.prepareNewDayEvent.register(panel.reset);
         }
 

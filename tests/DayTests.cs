@@ -65,7 +65,7 @@ public class DayTests
         for (int d = 0; d < 2; d++)
         {
             Play.startDay(host);
-            host.assets.dayTime.goToEndOfDay();
+            host.run("click Canvas/Clock/EndDay");
             host.wait(0.2f);
             while (host.assets.game.dialogOpen.Value) host.run("key D");
         }
@@ -81,7 +81,7 @@ public class DayTests
         {
             Play.startDay(host);
             for (int i = 0; i < 1 + 2 * d; i++) host.run("key P");
-            host.assets.dayTime.goToEndOfDay();
+            host.run("click Canvas/Clock/EndDay");
             host.wait(0.2f);
             while (host.assets.game.dialogOpen.Value) host.run("key D");
         }
@@ -108,6 +108,12 @@ public class DayTests
         Assert.False(host.assets.dayTime.passTime);
         host.run("key D");
         Assert.True(host.assets.dayTime.passTime);
+        host.run("click Canvas/Craft/Main/New");
+        host.run("click Canvas/Craft/Window/Content/CraftFolder(Clone)");
+        host.run("click Canvas/Craft/Page/Tip");
+        Assert.Equal("Tapez les mots selon leur type.", text.text);
+        host.run("key D");
+        Assert.False(host.assets.game.dialogOpen.Value);
         Assert.False(Host.find("Canvas/Dialog/Panel").activeSelf);
     }
 }

@@ -103,7 +103,11 @@ public class NewsTests
     public void theTitleAndPictureAreCollectedOnceAndTheThirtiethWordPromptsTheTutorial()
     {
         var host = readArticle(true);
+        host.run("click Canvas/Tabs/Tab_DailyNews");
+        Host.click(Play.children("Canvas/NewsFeed/Site_DailyNews/List/Articles").First(a => a.GetComponent<ArticleUIController>().articleData.subjectData != read.subjectData));
+        host.run("click Canvas/Tabs/Tab_BuzzFeed");
         var folder = host.assets.subjects.GetCurrentSubjectFolder();
+        Assert.Same(read.subjectData, folder.subjectData);
         host.run("click " + buzz + "/Preview/Title");
         host.run("click " + buzz + "/Preview/Title");
         host.run("click " + buzz + "/Preview/Picture");

@@ -14,10 +14,6 @@ public class ArticlePreviewController : MonoBehaviour
     void Awake()
     {
         siteController = GetComponentInParent<SiteController>();
-    }
-
-    void Start()
-    {
         articleData = null;
     }
 
