@@ -108,12 +108,12 @@ public class DayTests
         Assert.False(host.assets.dayTime.passTime);
         host.run("key D");
         Assert.True(host.assets.dayTime.passTime);
+        Assert.False(Host.find("Canvas/Dialog/Panel").activeSelf);
         host.run("click Canvas/Craft/Main/New");
         host.run("click Canvas/Craft/Window/Content/CraftFolder(Clone)");
         host.run("click Canvas/Craft/Page/Tip");
         Assert.Equal("Tapez les mots selon leur type.", text.text);
         host.run("key D");
         Assert.False(host.assets.game.dialogOpen.Value);
-        Assert.False(Host.find("Canvas/Dialog/Panel").activeSelf);
     }
 }
