@@ -16,7 +16,7 @@ public class CommandTests
         var items = Play.children(command + "/Reportages");
         Assert.Equal(2, items.Length);
         Assert.Equal("Interview", items[0].transform.Find("Title").GetComponent<TMPro.TMP_Text>().text);
-        Assert.Equal("1H", items[0].transform.Find("Time").GetComponent<TMPro.TMP_Text>().text);
+        Assert.Equal("1H00", items[0].transform.Find("Time").GetComponent<TMPro.TMP_Text>().text);
         Assert.Equal("Unknown", items[0].transform.Find("Reputation").GetComponent<TMPro.TMP_Text>().text);
         Assert.Equal(3, Enumerable.Range(0, 5).Count(i => items[0].transform.Find("ExcluEval").GetChild(i).gameObject.activeSelf));
         Assert.False(items[0].transform.Find("Locked").gameObject.activeSelf);

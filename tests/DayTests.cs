@@ -113,6 +113,11 @@ public class DayTests
         host.run("click Canvas/Craft/Window/Content/CraftFolder(Clone)");
         host.run("click Canvas/Craft/Page/Tip");
         Assert.Equal("Tapez les mots selon leur type.", text.text);
+        var tip = host.assets.dialogs.currentDialogDataList;
+        host.run("click Canvas/Craft/Page/Tip");
+        Assert.Single(tip.dialogDataList);
+        host.run("key D");
+        Assert.Equal("Tapez les mots selon leur type.", text.text);
         host.run("key D");
         Assert.False(host.assets.game.dialogOpen.Value);
     }

@@ -159,6 +159,12 @@ public class GameManager : SingletonScriptableObject<GameManager>
                 list.Add(data);
             }
             data.loadFromTextLine(line);
+#if UNITY_EDITOR
+            if (!UnityEditor.AssetDatabase.Contains(data))
+            {
+                UnityEditor.AssetDatabase.CreateAsset(data, folderPath + dataName + ".asset");
+            }
+#endif
         }
     }
 }

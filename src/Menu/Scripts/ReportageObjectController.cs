@@ -82,7 +82,7 @@ public class ReportageObjectController : MonoBehaviour
     public string minutesToFormatedHour(int minutes)
     {
         TimeSpan t = TimeSpan.FromMinutes(minutes);
-        return string.Format("{0:#}H{1:##}", t.Hours, t.Minutes);
+        return string.Format("{0:#}H{1:00}", t.Hours, t.Minutes);
     }
     
     public string minutesToFormatedMinutes(int minutes)

@@ -298,7 +298,7 @@ public class PlayerManager : VerticalSys.SingletonScriptableObject<PlayerManager
 	public int getPlayerLvlForRep(float rep)
 	{
 		int playerLvl = startingLevel;
-		while (rep >= requiredReputForLvl(playerLvl + startingLevel)) {
+		while (rep >= requiredReputForLvl(playerLvl + 1)) {
 			playerLvl ++;
 		}
 		return playerLvl;
@@ -312,13 +312,13 @@ public class PlayerManager : VerticalSys.SingletonScriptableObject<PlayerManager
 		if (level == startingLevel + 1) {
 			return baseLevelReputation;
 		}
-		return requiredReputForLvl(level - startingLevel) + ((level - startingLevel) * nextLevelReputationIncrease);
+		return requiredReputForLvl(level - 1) + ((level - startingLevel) * nextLevelReputationIncrease);
 	}
 
 	public int getPlayerLvlForXp(float xp)
 	{
 		int playerLvl = startingLevel;
-		while (xp >= requiredXpForLvl(playerLvl + startingLevel)) {
+		while (xp >= requiredXpForLvl(playerLvl + 1)) {
 			playerLvl ++;
 		}
 		return playerLvl;
@@ -332,7 +332,7 @@ public class PlayerManager : VerticalSys.SingletonScriptableObject<PlayerManager
 		if (level == startingLevel + 1) {
 			return baseLevelExperience;
 		}
-		return baseLevelExperience + ((requiredXpForLvl(level - startingLevel)) * nextLevelExperienceIncrease);
+		return baseLevelExperience + ((requiredXpForLvl(level - 1)) * nextLevelExperienceIncrease);
 	}
 
 	[ContextMenu("testRequiredRepForLvl")]

@@ -39,7 +39,11 @@ public class AudioManager : SingletonScriptableObject<AudioManager>
     public void playByName(string soundName, float delay = 0)
     {
         initializeIfNotAlready();
-        BasicMonobehaviour comp = prefabInstance.AddComponent<BasicMonobehaviour>();
+        BasicMonobehaviour comp = prefabInstance.GetComponent<BasicMonobehaviour>();
+        if (comp == null)
+        {
+            comp = prefabInstance.AddComponent<BasicMonobehaviour>();
+        }
         comp.StartCoroutine(playDelayedRoutine(soundName, delay));
     }
 

@@ -43,6 +43,7 @@ public class MagnifierController : MonoBehaviour, IDragHandler, IBeginDragHandle
 
     void initialize()
     {
+        Destroy(snapShot);
         snapShot = new Texture2D(Mathf.CeilToInt(captureRect.rect.width), Mathf.CeilToInt(captureRect.rect.height), TextureFormat.RGB24, false);
         captureCanvas.referenceResolution = new Vector2(resolution.x, resolution.y);
         GameManager.Instance.magnifierInitilizedEvent.Raise();

@@ -15,11 +15,14 @@ public class BonusUILineController : MonoBehaviour
     void Start()
     {
         currentObjectiveValue.register(refreshDisplay);
+        todayRewardValue.register(refreshDisplay);
+        refreshDisplay();
     }
 
     void OnDestroy()
     {
         currentObjectiveValue.unregister(refreshDisplay);
+        todayRewardValue.unregister(refreshDisplay);
     }
 
     public void refreshDisplay()

@@ -7,7 +7,7 @@ public class CanvasGroupController : MonoBehaviour
 
     public List<CanvasGroup> slaveGroups = new List<CanvasGroup>();
 
-    float lastAlpha;
+    float lastAlpha = -1;
     bool lastInteractable;
     bool lastBlock;
     bool lastIgnoreParent;

@@ -152,7 +152,7 @@ public class DialogUI : MonoBehaviour
         if(started){
             dialogs.AddRange(((DialogDataList)dialogDataList).dialogDataList);
         }else{
-            dialogs = ((DialogDataList)dialogDataList).dialogDataList;
+            dialogs = new List<DialogData>(((DialogDataList)dialogDataList).dialogDataList);
         }
         GameManager.Instance.dialogOpen.Value = true;
     }

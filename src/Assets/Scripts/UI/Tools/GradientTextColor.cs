@@ -16,7 +16,7 @@ public class GradientTextColor : MonoBehaviour
 
     public void evaluate(GameFloat clampedFloat)
     {
-        float value = clampedFloat.Value / (clampedFloat.maxClampValue - clampedFloat.minClampValue);
+        float value = (clampedFloat.Value - clampedFloat.minClampValue) / (clampedFloat.maxClampValue - clampedFloat.minClampValue);
         Color col = colorGradient.Evaluate(value);
         text.color = col;
     }
