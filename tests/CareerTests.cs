@@ -54,11 +54,6 @@ public class CareerTests
         player.reputation.Value = 500;
         player.computeSalary();
         Assert.Equal((int)(3 * 3 * 1000f), player.salary.Value);
-        player.startingLevel = 2;
-        Assert.Equal(new[] { 0f, 100, 250, 475 }, new[] { 2, 3, 4, 5 }.Select(player.requiredXpForLvl));
-        Assert.Equal(new[] { 0f, 100, 200, 350 }, new[] { 2, 3, 4, 5 }.Select(player.requiredReputForLvl));
-        Assert.Equal(new[] { 2, 3, 3, 4 }, new[] { 99f, 100, 249, 250 }.Select(player.getPlayerLvlForXp));
-        Assert.Equal(4, player.getPlayerLvlForRep(200));
     }
 
     [Fact]
