@@ -29,7 +29,7 @@ public class ContentManager : SingletonScriptableObject<ContentManager>
         int wordCounter = 0;
         ContentData contentTmp = ScriptableObject.CreateInstance<ContentData>();
 
-        int paragraphCount = SelvelixUtils.getRandomValueFromRepartition(contentParams.paragraphParams.repartition, contentParams.paragraphParams.curveMinMax);
+        int paragraphCount = RandomUtils.getRandomValueFromRepartition(contentParams.paragraphParams.repartition, contentParams.paragraphParams.curveMinMax);
 
         for (int n = 0; n < paragraphCount && wordCounter < maxWords; n++)
         {
@@ -39,7 +39,7 @@ public class ContentManager : SingletonScriptableObject<ContentManager>
             currentParagraphCaracData = ScriptableObject.CreateInstance<CaracteristicsData>();
             currentParagraphCaracData.assignBoolValues(contentParams.paragraphParams.caracteristicsParams);
 
-            int sentenceCount = SelvelixUtils.getRandomValueFromRepartition(contentParams.sentenceParams.repartition, contentParams.sentenceParams.curveMinMax);
+            int sentenceCount = RandomUtils.getRandomValueFromRepartition(contentParams.sentenceParams.repartition, contentParams.sentenceParams.curveMinMax);
 
             for (int i = 0; i < sentenceCount && wordCounter < maxWords; i++)
             {
@@ -49,7 +49,7 @@ public class ContentManager : SingletonScriptableObject<ContentManager>
                 currentSentenceCaracData = ScriptableObject.CreateInstance<CaracteristicsData>();
                 currentSentenceCaracData.assignBoolValues(contentParams.sentenceParams.caracteristicsParams);
 
-                int wordCount = SelvelixUtils.getRandomValueFromRepartition(contentParams.wordParams.repartition, contentParams.wordParams.curveMinMax);
+                int wordCount = RandomUtils.getRandomValueFromRepartition(contentParams.wordParams.repartition, contentParams.wordParams.curveMinMax);
 
                 for (int j = 0; j < wordCount && wordCounter < maxWords; j++, wordCounter++)
                 {

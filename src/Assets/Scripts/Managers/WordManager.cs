@@ -51,7 +51,7 @@ public class WordManager : VerticalSys.SingletonScriptableObject<WordManager> {
 		int wordLength = Mathf.CeilToInt(wordParams.repartition.Evaluate(Random.value));
 		for (int i = 0; i < wordLength; i++)
 		{
-			wordString += CyroVel.getRandomLetter();
+			wordString += LetterUtils.getRandomLetter();
 		}
 		return wordString;
 	}

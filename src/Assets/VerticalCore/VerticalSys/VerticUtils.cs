@@ -14,7 +14,7 @@ namespace VerticalSys
             string s = "";
             for (int i = 0; i < length; i++)
             {
-                s += CyroVel.getRandomLetter();
+                s += LetterUtils.getRandomLetter();
             }
             return s;
         }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public static class CyroVel
+public static class LetterUtils
 {
     const string letters = "abcdefghijklmnopqrstuvwxyz";
 

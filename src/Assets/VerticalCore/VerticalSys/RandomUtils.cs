@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace VerticalSys
 {
-    public static class SelvelixUtils
+    public static class RandomUtils
     {
         public static int getRandomValueFromRepartition(AnimationCurve repartition, Vector2 minMax)
         {
