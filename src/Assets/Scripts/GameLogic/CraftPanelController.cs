@@ -55,21 +55,21 @@ public class CraftPanelController : MonoBehaviour
 
     void Start()
     {
-        SingletonScriptableObject<SubjectManager>.Instance.subjectDataSelectedForCraftEvent.register(selectSubjectFolder);
-        SingletonScriptableObject<LocalizationManager>.Instance.changedLangEvent.register(updatePageLayout);
+        SubjectManager.Instance.subjectDataSelectedForCraftEvent.register(selectSubjectFolder);
+        LocalizationManager.Instance.changedLangEvent.register(updatePageLayout);
     }
 
     private void OnDestroy()
     {
-        SingletonScriptableObject<SubjectManager>.Instance.subjectDataSelectedForCraftEvent.unregister(selectSubjectFolder);
-        SingletonScriptableObject<LocalizationManager>.Instance.changedLangEvent.unregister(updatePageLayout);
+        SubjectManager.Instance.subjectDataSelectedForCraftEvent.unregister(selectSubjectFolder);
+        LocalizationManager.Instance.changedLangEvent.unregister(updatePageLayout);
     }
 
     public void refreshWindowContentDisplay()
     {
         if(currentSubjectFolder != null)
         {
-            SingletonScriptableObject<SubjectManager>.Instance.setCurrentSubjectData(currentSubjectFolder.subjectData);
+            SubjectManager.Instance.setCurrentSubjectData(currentSubjectFolder.subjectData);
         }
         switch (lastContentType)
         {
@@ -120,10 +120,10 @@ public class CraftPanelController : MonoBehaviour
 
         publishButton.interactable = false;
 
-        SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.resetArticleObjectives();
-        SingletonScriptableObject<PlayerManager>.Instance.currentRewardData.reset();
-        SingletonScriptableObject<PlayerManager>.Instance.currentTotalReward.reset();
-        SingletonScriptableObject<PlayerManager>.Instance.resetObjectivesEvent.Raise();
+        PlayerManager.Instance.currentObjectiveData.resetArticleObjectives();
+        PlayerManager.Instance.currentRewardData.reset();
+        PlayerManager.Instance.currentTotalReward.reset();
+        PlayerManager.Instance.resetObjectivesEvent.Raise();
         addSubjectFoldersInOpenWindow();
         craftMenuTree.GoTo(craftMainId);
         windowOpenTree.GoTo(windowOpenId);
@@ -142,7 +142,7 @@ public class CraftPanelController : MonoBehaviour
     public void addSubjectFoldersInOpenWindow()
     {
         clearOpenWindowContentRoot();
-        foreach(SubjectFolder sf in SingletonScriptableObject<SubjectManager>.Instance.subjectFolders)
+        foreach(SubjectFolder sf in SubjectManager.Instance.subjectFolders)
         {
             GameObject folderObj = Instantiate(subjectFolderPrefab);
             folderObj.transform.SetParent(openWindowContentRoot, false);
@@ -194,18 +194,18 @@ public class CraftPanelController : MonoBehaviour
 
     public void selectSubjectFolder()
     {
-        currentSubjectFolder = SingletonScriptableObject<SubjectManager>.Instance.GetCurrentSubjectFolder();
+        currentSubjectFolder = SubjectManager.Instance.GetCurrentSubjectFolder();
         temporarySubjectFolder = ScriptableObject.CreateInstance<SubjectFolder>();
         currentCraftedArticle = ScriptableObject.CreateInstance<ArticleData>();
         currentCraftedArticle.subjectData = currentSubjectFolder.subjectData;
-        currentContentData = SingletonScriptableObject<ContentManager>.Instance.generateCraftEmptyContent(SingletonScriptableObject<RedactionManager>.Instance.todaysObjectiveData.totalWordCountPerArticle.Value);
+        currentContentData = ContentManager.Instance.generateCraftEmptyContent(RedactionManager.Instance.todaysObjectiveData.totalWordCountPerArticle.Value);
 
         craftMenuTree.GoTo(craftGameId);
 
         resetPageContent();
         updatePageLayout();
 
-        currentContentData.distributeWordsTypeFromObjectiveData(SingletonScriptableObject<RedactionManager>.Instance.todaysObjectiveData);
+        currentContentData.distributeWordsTypeFromObjectiveData(RedactionManager.Instance.todaysObjectiveData);
         contentController.init(currentContentData);
         allWords = contentController.getAllWords();
         allWords.ForEach(w => w.gameObject.SetActive(false));
@@ -215,12 +215,12 @@ public class CraftPanelController : MonoBehaviour
        
         previewCurrentWords();
 
-        SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.minSubjectTemperature.Value = currentSubjectFolder.subjectData.currentTemperature;
+        PlayerManager.Instance.currentObjectiveData.minSubjectTemperature.Value = currentSubjectFolder.subjectData.currentTemperature;
     }
 
     void previewCurrentWords()
     {
-        for (int i = currentPreviewIndex; i < currentPreviewIndex + SingletonScriptableObject<PlayerManager>.Instance.getPreviewExtent(); i++)
+        for (int i = currentPreviewIndex; i < currentPreviewIndex + PlayerManager.Instance.getPreviewExtent(); i++)
         {
             if (i < allWords.Count)
             {
@@ -234,7 +234,7 @@ public class CraftPanelController : MonoBehaviour
     {
         currentPreviewedWordCtrl.previewObject.SetActive(false);
         currentPreviewedWordCtrl.changeMaterial(newMaterial);
-        SingletonScriptableObject<SubjectManager>.Instance.wordUsedEvent.Raise(currentPreviewedWordCtrl);
+        SubjectManager.Instance.wordUsedEvent.Raise(currentPreviewedWordCtrl);
     }
 
     void advanceNextPreviewWords()
@@ -255,8 +255,8 @@ public class CraftPanelController : MonoBehaviour
                     currentPreviewedWordCtrl.wordData = p;
                     currentContentData.updateWordAtIndex(p, currentPreviewIndex);
                     temporarySubjectFolder.addWord(p);
-                    unpreviewCurrentWordController(SingletonScriptableObject<WordManager>.Instance.defaultMat);
-                    SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.totalWordCountPerArticle.changeValueBy(1);
+                    unpreviewCurrentWordController(WordManager.Instance.defaultMat);
+                    PlayerManager.Instance.currentObjectiveData.totalWordCountPerArticle.changeValueBy(1);
                     advanceNextPreviewWords();
 
                     moveScrollbarToCurrentPreview();
@@ -283,9 +283,9 @@ public class CraftPanelController : MonoBehaviour
                     currentPreviewedWordCtrl.wordData = p;
                     currentContentData.updateWordAtIndex(p, currentPreviewIndex);
                     temporarySubjectFolder.addWord(p);
-                    unpreviewCurrentWordController(SingletonScriptableObject<WordManager>.Instance.techMat);
-                    SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.totalWordCountPerArticle.changeValueBy(1);
-                    SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.techWordCountPerArticle.changeValueBy(1);
+                    unpreviewCurrentWordController(WordManager.Instance.techMat);
+                    PlayerManager.Instance.currentObjectiveData.totalWordCountPerArticle.changeValueBy(1);
+                    PlayerManager.Instance.currentObjectiveData.techWordCountPerArticle.changeValueBy(1);
                     advanceNextPreviewWords();
 
                     moveScrollbarToCurrentPreview();
@@ -310,9 +310,9 @@ public class CraftPanelController : MonoBehaviour
                     currentPreviewedWordCtrl.wordData = p;
                     currentContentData.updateWordAtIndex(p, currentPreviewIndex);
                     temporarySubjectFolder.addWord(p);
-                    unpreviewCurrentWordController(SingletonScriptableObject<WordManager>.Instance.buzzMat);
-                    SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.totalWordCountPerArticle.changeValueBy(1);
-                    SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.buzzWordCountPerArticle.changeValueBy(1);
+                    unpreviewCurrentWordController(WordManager.Instance.buzzMat);
+                    PlayerManager.Instance.currentObjectiveData.totalWordCountPerArticle.changeValueBy(1);
+                    PlayerManager.Instance.currentObjectiveData.buzzWordCountPerArticle.changeValueBy(1);
                     advanceNextPreviewWords();
 
                     moveScrollbarToCurrentPreview();
@@ -338,9 +338,9 @@ public class CraftPanelController : MonoBehaviour
                     currentPreviewedWordCtrl.wordData = p;
                     currentContentData.updateWordAtIndex(p, currentPreviewIndex);
                     temporarySubjectFolder.addWord(p);
-                    unpreviewCurrentWordController(SingletonScriptableObject<WordManager>.Instance.excluMat);
-                    SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.totalWordCountPerArticle.changeValueBy(1);
-                    SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.excluWordCountPerArticle.changeValueBy(1);
+                    unpreviewCurrentWordController(WordManager.Instance.excluMat);
+                    PlayerManager.Instance.currentObjectiveData.totalWordCountPerArticle.changeValueBy(1);
+                    PlayerManager.Instance.currentObjectiveData.excluWordCountPerArticle.changeValueBy(1);
                     advanceNextPreviewWords();
                     moveScrollbarToCurrentPreview();
                 }
@@ -381,8 +381,8 @@ public class CraftPanelController : MonoBehaviour
             titleEmptyRoot.SetActive(false);
             temporarySubjectFolder.addTitle(titleData);
             currentSubjectFolder.removeTitle(titleData);
-            SingletonScriptableObject<SubjectManager>.Instance.titleUsedEvent.Raise();
-            SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.titleCount.changeValueBy(1);
+            SubjectManager.Instance.titleUsedEvent.Raise();
+            PlayerManager.Instance.currentObjectiveData.titleCount.changeValueBy(1);
         }
         titleSelectedRoot.SetActive(!titleEmptyRoot.activeSelf);
         updatePageLayout();
@@ -393,8 +393,8 @@ public class CraftPanelController : MonoBehaviour
         currentSubjectFolder.addTitle(currentCraftedArticle.titleData);
         temporarySubjectFolder.removeTitle(currentCraftedArticle.titleData);
         setTitle(null);
-        SingletonScriptableObject<SubjectManager>.Instance.titleAddedEvent.Raise(null);
-        SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.titleCount.changeValueBy(-1);
+        SubjectManager.Instance.titleAddedEvent.Raise(null);
+        PlayerManager.Instance.currentObjectiveData.titleCount.changeValueBy(-1);
     }
 
 
@@ -412,8 +412,8 @@ public class CraftPanelController : MonoBehaviour
             pictureEmptyRoot.SetActive(false);
             temporarySubjectFolder.addPicture(pictureData);
             currentSubjectFolder.removePicture(pictureData);
-            SingletonScriptableObject<SubjectManager>.Instance.pictureUsedEvent.Raise();
-            SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.pictureCount.changeValueBy(1);
+            SubjectManager.Instance.pictureUsedEvent.Raise();
+            PlayerManager.Instance.currentObjectiveData.pictureCount.changeValueBy(1);
         }
         pictureSelectedRoot.SetActive(!pictureEmptyRoot.activeSelf);
         updatePageLayout();
@@ -426,13 +426,13 @@ public class CraftPanelController : MonoBehaviour
         currentSubjectFolder.addPicture(currentCraftedArticle.pictureData);
         temporarySubjectFolder.removePicture(currentCraftedArticle.pictureData);
         setPicture(null);
-        SingletonScriptableObject<SubjectManager>.Instance.pictureAddedEvent.Raise(null);
-        SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.pictureCount.changeValueBy(-1);
+        SubjectManager.Instance.pictureAddedEvent.Raise(null);
+        PlayerManager.Instance.currentObjectiveData.pictureCount.changeValueBy(-1);
     }
 
     public void popStyle()
     {
-        SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.styleScorePerArticle.changeValueBy(1);
+        PlayerManager.Instance.currentObjectiveData.styleScorePerArticle.changeValueBy(1);
 
         var o = Instantiate(stylePrefab);
         o.transform.SetParent(currentPreviewedWordCtrl.transform, false);
@@ -441,16 +441,16 @@ public class CraftPanelController : MonoBehaviour
     public void publishArticle()
     {
         RewardDataValues r  = ScriptableObject.CreateInstance<RewardDataValues>();
-        r.setValuesFrom(SingletonScriptableObject<PlayerManager>.Instance.currentRewardData);
+        r.setValuesFrom(PlayerManager.Instance.currentRewardData);
         currentCraftedArticle.obtainedRewardDataValues = r;
         currentCraftedArticle.contentData = currentContentData;
         currentCraftedArticle.computeReputRewardValues();
-        SingletonScriptableObject<PlayerManager>.Instance.currentObjectiveData.articleCount.changeValueBy(1);
-        SingletonScriptableObject<PlayerManager>.Instance.publishedArticles.Add(currentCraftedArticle);
-        SingletonScriptableObject<PlayerManager>.Instance.currentTotalReward.Value = currentCraftedArticle.obtainedRewardDataValues.getTotalXpRewardValue();
+        PlayerManager.Instance.currentObjectiveData.articleCount.changeValueBy(1);
+        PlayerManager.Instance.publishedArticles.Add(currentCraftedArticle);
+        PlayerManager.Instance.currentTotalReward.Value = currentCraftedArticle.obtainedRewardDataValues.getTotalXpRewardValue();
         
-        SingletonScriptableObject<PlayerManager>.Instance.addPlayerXp(currentCraftedArticle.obtainedRewardDataValues.getTotalXpRewardValue());
-        SingletonScriptableObject<PlayerManager>.Instance.addPlayerReput(currentCraftedArticle.obtainedRewardDataValues.getTotalReputRewardValue());
+        PlayerManager.Instance.addPlayerXp(currentCraftedArticle.obtainedRewardDataValues.getTotalXpRewardValue());
+        PlayerManager.Instance.addPlayerReput(currentCraftedArticle.obtainedRewardDataValues.getTotalReputRewardValue());
 
         
         currentCraftedArticle = null;

@@ -8,11 +8,11 @@ public class CursorChanger : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        SingletonScriptableObject<CursorManager>.Instance.changeCursor(cursorOnEnter);
+        CursorManager.Instance.changeCursor(cursorOnEnter);
     }
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        SingletonScriptableObject<CursorManager>.Instance.changeCursor(SingletonScriptableObject<CursorManager>.Instance.lastCursor);
+        CursorManager.Instance.changeCursor(CursorManager.Instance.lastCursor);
     }
 }

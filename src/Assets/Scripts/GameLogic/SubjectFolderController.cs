@@ -26,7 +26,7 @@ public class SubjectFolderController : MonoBehaviour
 
     public void selectSubjectFolder()
     {
-        SingletonScriptableObject<SubjectManager>.Instance.setCurrentSubjectData(subjectFolder.subjectData);
+        SubjectManager.Instance.setCurrentSubjectData(subjectFolder.subjectData);
         subjectDataSelectedEvent.Raise();
     }
 }

@@ -9,18 +9,18 @@ public class CursorController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        VerticalSys.SingletonScriptableObject<CursorManager>.Instance.cursorChangedEvent.register(onCursorChanged);
+        CursorManager.Instance.cursorChangedEvent.register(onCursorChanged);
         onCursorChanged();
     }
 
     private void OnDestroy()
     {
-        VerticalSys.SingletonScriptableObject<CursorManager>.Instance.cursorChangedEvent.unregister(onCursorChanged);
+        CursorManager.Instance.cursorChangedEvent.unregister(onCursorChanged);
     }
 
     void onCursorChanged()
     {
-        activeRoot.SetActive(VerticalSys.SingletonScriptableObject<CursorManager>.Instance.currentCursorId == id);
+        activeRoot.SetActive(CursorManager.Instance.currentCursorId == id);
     }
 
 }

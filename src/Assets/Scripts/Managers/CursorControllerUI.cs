@@ -12,29 +12,29 @@ public class CursorControllerUI : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        SingletonScriptableObject<CursorManager>.Instance.cursorChangedEvent.register(onCursorChanged);
+        CursorManager.Instance.cursorChangedEvent.register(onCursorChanged);
         onCursorChanged();
     }
 
     private void OnDestroy()
     {
-        SingletonScriptableObject<CursorManager>.Instance.cursorChangedEvent.unregister(onCursorChanged);
+        CursorManager.Instance.cursorChangedEvent.unregister(onCursorChanged);
     }
 
     public void onCursorChanged()
     {
-        selected.gameObject.SetActive(VerticalSys.SingletonScriptableObject<CursorManager>.Instance.currentCursorId == id);
+        selected.gameObject.SetActive(CursorManager.Instance.currentCursorId == id);
     }
 
     public void selectThisTool(bool b)
     {
         if (b)
         {
-            VerticalSys.SingletonScriptableObject<CursorManager>.Instance.changeCursor(id);
+            CursorManager.Instance.changeCursor(id);
         }
         else
         {
-            VerticalSys.SingletonScriptableObject<CursorManager>.Instance.changeCursor(null);
+            CursorManager.Instance.changeCursor(null);
         }
        
         

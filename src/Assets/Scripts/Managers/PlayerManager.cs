@@ -6,7 +6,7 @@ using System;
 using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/PlayerManager", fileName = "PlayerManager")]
-public class PlayerManager : VerticalSys.SingletonScriptableObject<PlayerManager> {
+public class PlayerManager : SingletonScriptableObject<PlayerManager> {
 
 	public RedactionData playerRedaction;
 	public DialogCharacterVariable playerChefDialogCharacterVariable;
@@ -120,11 +120,11 @@ public class PlayerManager : VerticalSys.SingletonScriptableObject<PlayerManager
 	public void assignPlayerRedaction(int redactionIndex = -1)
 	{
 		if (redactionIndex == -1) {
-			playerRedaction = SingletonScriptableObject<GameManager>.Instance.getAllRedactions()[UnityEngine.Random.Range(0, SingletonScriptableObject<GameManager>.Instance.redactionsList.Count)];
+			playerRedaction = GameManager.Instance.getAllRedactions()[UnityEngine.Random.Range(0, GameManager.Instance.redactionsList.Count)];
 		} else {
-			playerRedaction = SingletonScriptableObject<GameManager>.Instance.getAllRedactions()[redactionIndex];
+			playerRedaction = GameManager.Instance.getAllRedactions()[redactionIndex];
 		}
-		playerChefDialogCharacterVariable.dialogCharacter = SingletonScriptableObject<DialogManager>.Instance.getChefDialogCharacterByRedactionId(playerRedaction.redactionIndex);
+		playerChefDialogCharacterVariable.dialogCharacter = DialogManager.Instance.getChefDialogCharacterByRedactionId(playerRedaction.redactionIndex);
 	}
 
 	void checkPlayerLvlUpXp()

@@ -2,7 +2,7 @@ using UnityEngine;
 using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/RedactionManager", fileName = "RedactionManager")]
-public class RedactionManager : VerticalSys.SingletonScriptableObject<RedactionManager> {
+public class RedactionManager : SingletonScriptableObject<RedactionManager> {
 
 	public ObjectiveData todaysObjectiveData;
 	public RewardData todaysRewardData;
@@ -37,10 +37,10 @@ public class RedactionManager : VerticalSys.SingletonScriptableObject<RedactionM
 	public void updateTodaysObjectiveAndReward()
 	{
 		// objective
-		this.todaysObjectiveData.setValuesFrom(SingletonScriptableObject<PlayerManager>.Instance.playerRedaction.redactionObjectivesValues);
-		this.todaysObjectiveData.articleCount.Value = baseArticleCount + (articleCountPerDay * (SingletonScriptableObject<DayTimeManager>.Instance.currentDay.Value - 1));
+		this.todaysObjectiveData.setValuesFrom(PlayerManager.Instance.playerRedaction.redactionObjectivesValues);
+		this.todaysObjectiveData.articleCount.Value = baseArticleCount + (articleCountPerDay * (DayTimeManager.Instance.currentDay.Value - 1));
 
 		//reward
-		this.todaysRewardData.setValuesFrom(SingletonScriptableObject<PlayerManager>.Instance.playerRedaction.redactionRewardValues);
+		this.todaysRewardData.setValuesFrom(PlayerManager.Instance.playerRedaction.redactionRewardValues);
 	}
 }

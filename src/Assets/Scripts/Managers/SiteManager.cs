@@ -3,7 +3,7 @@ using UnityEngine;
 using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/SiteManager", fileName = "SiteManager")]
-public class SiteManager : VerticalSys.SingletonScriptableObject<SiteManager> {
+public class SiteManager : SingletonScriptableObject<SiteManager> {
 	public List<SiteData> availableSites = new List<SiteData>();
 	
 	public SiteData startingSite;

@@ -4,7 +4,7 @@ using UnityEngine;
 using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/SubjectManager", fileName = "SubjectManager")]
-public class SubjectManager : VerticalSys.SingletonScriptableObject<SubjectManager> {
+public class SubjectManager : SingletonScriptableObject<SubjectManager> {
 	public List<SubjectFolder> subjectFolders = new List<SubjectFolder>();
 	SubjectData currentSubjectData;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 using VerticalSys;
 
 [CreateAssetMenu(menuName = "Manager/TutorialManager", fileName = "TutorialManager")]
-public class TutorialManager : VerticalSys.SingletonScriptableObject<TutorialManager> {
+public class TutorialManager : SingletonScriptableObject<TutorialManager> {
 
 	public GameBool showTuto;
 	public GameEvent promptTutorialEvent;

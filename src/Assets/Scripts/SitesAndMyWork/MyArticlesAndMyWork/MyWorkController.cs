@@ -31,20 +31,20 @@ public class MyWorkController : MonoBehaviour
 
 	void OnEnable()
 	{
-		this.currentIndex = SingletonScriptableObject<PlayerManager>.Instance.publishedArticles.Count - 1;
+		this.currentIndex = PlayerManager.Instance.publishedArticles.Count - 1;
 		this.refreshDisplay();
 	}
 
     void refreshDisplay()
 	{
-		this.articleCount.text = (this.currentIndex + 1) + " / " + SingletonScriptableObject<PlayerManager>.Instance.publishedArticles.Count;
+		this.articleCount.text = (this.currentIndex + 1) + " / " + PlayerManager.Instance.publishedArticles.Count;
 
-		someArticlesObject.SetActive(SingletonScriptableObject<PlayerManager>.Instance.publishedArticles.Count > 0);
+		someArticlesObject.SetActive(PlayerManager.Instance.publishedArticles.Count > 0);
 		this.noArticleObject.SetActive(!someArticlesObject.activeSelf);
 
-		if (SingletonScriptableObject<PlayerManager>.Instance.publishedArticles.Count > 0)
+		if (PlayerManager.Instance.publishedArticles.Count > 0)
 		{
-			ArticleData articleData = SingletonScriptableObject<PlayerManager>.Instance.publishedArticles[this.currentIndex];
+			ArticleData articleData = PlayerManager.Instance.publishedArticles[this.currentIndex];
 			if (articleData != null)
 			{
 				this.articleTitle.gameObject.SetActive(articleData.titleData != null);
@@ -73,13 +73,13 @@ public class MyWorkController : MonoBehaviour
 			}
 		}
 
-		this.nextButton.interactable = (this.currentIndex < SingletonScriptableObject<PlayerManager>.Instance.publishedArticles.Count - 1);
+		this.nextButton.interactable = (this.currentIndex < PlayerManager.Instance.publishedArticles.Count - 1);
 		this.previousButton.interactable = (this.currentIndex > 0);
 	}
 
 	public void showNextArticle()
 	{
-		this.currentIndex = Mathf.Min(this.currentIndex + 1, SingletonScriptableObject<PlayerManager>.Instance.publishedArticles.Count - 1);
+		this.currentIndex = Mathf.Min(this.currentIndex + 1, PlayerManager.Instance.publishedArticles.Count - 1);
 		this.transitionAnim.DOPlayForward();
 	}
 

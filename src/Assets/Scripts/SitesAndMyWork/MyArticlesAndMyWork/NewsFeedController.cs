@@ -11,12 +11,12 @@ public class NewsFeedController : MonoBehaviour
 
 	void Start()
 	{
-		SingletonScriptableObject<SiteManager>.Instance.siteChangedEvent.register(onSiteChanged);
+		SiteManager.Instance.siteChangedEvent.register(onSiteChanged);
 	}
 
 	void OnDestroy()
 	{
-		SingletonScriptableObject<SiteManager>.Instance.siteChangedEvent.unregister(onSiteChanged);
+		SiteManager.Instance.siteChangedEvent.unregister(onSiteChanged);
 	}
 
 	public void init()
@@ -25,6 +25,6 @@ public class NewsFeedController : MonoBehaviour
 
 	public void onSiteChanged()
 	{
-		this.urlText.text = SingletonScriptableObject<SiteManager>.Instance.currentSite.siteUrl;
+		this.urlText.text = SiteManager.Instance.currentSite.siteUrl;
 	}
 }
