@@ -1,7 +1,7 @@
 using UnityEngine;
 using VerticalSys;
 
-[CreateAssetMenuAttribute(menuName = "Manager/ContentManager")]
+[CreateAssetMenu(menuName = "Manager/ContentManager")]
 public class ContentManager : SingletonScriptableObject<ContentManager>
 {
     // Default and craft empty content params

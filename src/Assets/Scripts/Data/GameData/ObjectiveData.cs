@@ -1,7 +1,7 @@
 using UnityEngine;
 using VerticalSys;
 
-[CreateAssetMenuAttribute(menuName = "Scriptables/Data/ObjectiveData")]
+[CreateAssetMenu(menuName = "Scriptables/Data/ObjectiveData")]
 public class ObjectiveData : ScriptableObject
 {
     public GameInt articleCount;

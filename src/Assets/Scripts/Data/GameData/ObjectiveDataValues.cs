@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(menuName = "Scriptables/Data/ObjectiveDataValues")]
+[CreateAssetMenu(menuName = "Scriptables/Data/ObjectiveDataValues")]
 public class ObjectiveDataValues : ScriptableObject
 {
     public int articleCount;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-[CreateAssetMenuAttribute(menuName = "Scriptables/Data/DialogDataList")]
+[CreateAssetMenu(menuName = "Scriptables/Data/DialogDataList")]
 public class DialogDataList : ScriptableObject
 {
     public List<DialogData> dialogDataList = new List<DialogData>();

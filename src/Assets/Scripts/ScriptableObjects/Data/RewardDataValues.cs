@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(menuName = "Scriptables/Data/RewardDataValues")]
+[CreateAssetMenu(menuName = "Scriptables/Data/RewardDataValues")]
 public class RewardDataValues : ScriptableObject
 {
 	public int articleCountReward;
