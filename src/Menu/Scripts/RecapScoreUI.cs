@@ -49,11 +49,7 @@ public class RecapScoreUI : MonoBehaviour
          
         xpFillAmount = PlayerManager.Instance.getXpCompletion(visualXp);
         reputFillAmount = PlayerManager.Instance.getReputCompletion(visualRep);
-        int xpLevel = PlayerManager.Instance.getPlayerLvlForXp(visualXp);
-        int reputLevel = PlayerManager.Instance.getPlayerLvlForRep(visualRep);
-        float xpFloor = PlayerManager.Instance.getFloorXpLevel(visualXp);
         xpCeil = PlayerManager.Instance.getCeilXpLevel(visualXp);
-        float reputFloor = PlayerManager.Instance.getFloorReputLevel(visualRep);
         reputCeil = PlayerManager.Instance.getCeilReputLevel(visualRep);
 
         xpFillImage.fillAmount = xpFillAmount;

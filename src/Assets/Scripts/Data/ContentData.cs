@@ -22,7 +22,7 @@ public class ContentData : ScriptableObject
                 }
             }
         }
-        return (float)collectWordsCount / (float)totalWords;
+        return (float)collectWordsCount / totalWords;
     }
 
     public List<WordData> getAllWords()

@@ -157,12 +157,12 @@ public class CraftPanelController : MonoBehaviour
     {
         clearOpenWindowContentRoot();
         
-        foreach (TitleData timeD in currentSubjectFolder.GetTitles())
+        foreach (TitleData titleData in currentSubjectFolder.GetTitles())
         {
             GameObject titleObj = Instantiate(titleObjectPrefab);
             TitleCraftController titleController = titleObj.GetComponent<TitleCraftController>();
-            titleController.titleData = timeD;
-            titleController.titleTextLocalized.key = timeD.titleId;
+            titleController.titleData = titleData;
+            titleController.titleTextLocalized.key = titleData.titleId;
             titleController.titleTextLocalized.OnLocalize();
             titleController.craftPanelController = this;
             titleController.updateLayout();

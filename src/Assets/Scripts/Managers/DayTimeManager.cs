@@ -67,7 +67,7 @@ public class DayTimeManager : SingletonScriptableObject<DayTimeManager>
 
 
         // Generate subjects that can be made
-        int subjectCount = RandomUtils.getRandomValueFromRepartition(newsParams.subjectsRepartition, newsParams.curveMinMax); ;
+        int subjectCount = RandomUtils.getRandomValueFromRepartition(newsParams.subjectsRepartition, newsParams.curveMinMax);
         List<SubjectData> subjectList = new List<SubjectData>();
 
         while (subjectList.Count < subjectCount)

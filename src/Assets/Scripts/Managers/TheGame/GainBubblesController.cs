@@ -52,7 +52,7 @@ public class GainBubblesController : MonoBehaviour
         int valueCount = Mathf.CeilToInt(totalValue / valuePerBubble);
         if (maxBubbleCount > 0) { 
             valueCount = Mathf.Min(maxBubbleCount, valueCount);
-            newValuePerBubble = Mathf.CeilToInt(totalValue / (float)valueCount);
+            newValuePerBubble = Mathf.CeilToInt(totalValue / valueCount);
         }
         float totalValueLeft = totalValue;
         for (int i = 0; i < valueCount; i++) {

@@ -125,15 +125,12 @@ public class PlayerCareerController : MonoBehaviour
         float visualXp = PlayerManager.Instance.experienceVisual.Value;
         float visualRep = PlayerManager.Instance.reputationVisual.Value;
         float xpProgress = 0.0f, reputProgress = 0.0f, xpCeil = 0.0f, reputCeil = 0.0f;
-        int xpLvl = 0, reputLvl = 0;
+        int xpLvl = 0;
 
         xpProgress = PlayerManager.Instance.getXpCompletion(visualXp);
         reputProgress = PlayerManager.Instance.getReputCompletion(visualRep);
         xpLvl = PlayerManager.Instance.getPlayerLvlForXp(visualXp);
-        reputLvl = PlayerManager.Instance.getPlayerLvlForRep(visualRep);
-        PlayerManager.Instance.getFloorXpLevel(visualXp);
         xpCeil = PlayerManager.Instance.getCeilXpLevel(visualXp);
-        PlayerManager.Instance.getFloorReputLevel(visualRep);
         reputCeil = PlayerManager.Instance.getCeilReputLevel(visualRep);
 
         xpFillImage.fillAmount = xpProgress;
