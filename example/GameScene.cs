@@ -1,4 +1,4 @@
-// The example host's scene: one object per script that the jobs need, prefabs included, wired as Unity's
+// The example host's scene: one object per script that the game needs, prefabs included, wired as Unity's
 // editor wires them (references, buttons' persistent calls, UnityEvents). It is built inactive and then
 // activated, so that every Awake and OnEnable finds its fields filled, as when Unity loads a scene.
 using System;
